@@ -534,7 +534,8 @@ namespace NCafePost.ViewModels
         }
         /// <summary>
         /// Toggles between the two grid states and reads Module_Main._MainWindow.ActualWidth, so
-        /// the main window must already exist. With a 1100-wide window, hiding sets From 1100 and
+        /// the main window must already exist; the read goes through the window's Dispatcher, so the
+        /// login thread can call it. With a 1100-wide window, hiding sets From 1100 and
         /// To 932.
         /// </summary>
         public void HideGrid()
@@ -546,8 +547,8 @@ namespace NCafePost.ViewModels
                 IDX1 = "1";
                 Span = "2";
                 Span1 = "1";
-                FromWidth = Module_Main._MainWindow.ActualWidth.ToString();
-                ToWidth = (Module_Main._MainWindow.ActualWidth - 168).ToString();
+                FromWidth = Module_Main._MainWindow.Dispatcher.Invoke(() => Module_Main._MainWindow.ActualWidth).ToString();
+                ToWidth = (Module_Main._MainWindow.Dispatcher.Invoke(() => Module_Main._MainWindow.ActualWidth) - 168).ToString();
             }
             else
             {
@@ -556,8 +557,8 @@ namespace NCafePost.ViewModels
                 IDX1 = "0";
                 Span = "1";
                 Span1 = "2";
-                FromWidth = (Module_Main._MainWindow.ActualWidth - 168).ToString();
-                ToWidth = Module_Main._MainWindow.ActualWidth.ToString();
+                FromWidth = (Module_Main._MainWindow.Dispatcher.Invoke(() => Module_Main._MainWindow.ActualWidth) - 168).ToString();
+                ToWidth = Module_Main._MainWindow.Dispatcher.Invoke(() => Module_Main._MainWindow.ActualWidth).ToString();
             }
         }
         /// <summary>
