@@ -20,7 +20,7 @@ namespace NCafePost
 
             foreach (string Text in LIST_NICK)
             {
-                if (!jNicks.Contains(Text))
+                if (!jNicks.Values<string>().Contains(Text))
                     jNicks.Add(Text);
             }
 
