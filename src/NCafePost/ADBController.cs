@@ -44,6 +44,8 @@ namespace NCafePost
             }
             else
             {
+                process.WaitForExit();
+                process.Close();
                 if (argument.IndexOf("devices") > -1)
                 {
                     if (results.IndexOf("List of devices attached") > 0 == false)
@@ -51,8 +53,6 @@ namespace NCafePost
                     if (Regex.Split(Regex.Split(results, "List of devices attached")[1], "\\r\\n")[1] == "")
                         return string.Empty;
                 }
-                process.WaitForExit();
-                process.Close();
                 return results.Replace(System.Windows.Forms.Application.StartupPath, "").Replace(argument, "");
             }
         }
@@ -66,6 +66,8 @@ namespace NCafePost
         public static bool Adb_IsDevice()
         {
             string results = Adb_Shell("adb devices");
+            if (results.LastIndexOf("attached") < 0)
+                return false;
             results = results.Substring(results.LastIndexOf("attached") + 8).Replace(">", "").Trim();
 
             if (results.Equals(string.Empty))
@@ -76,7 +78,7 @@ namespace NCafePost
 
         public static bool GET_SCREEN(string DeviceID)
         {
-            while (true)
+            for (int i = 0; i < 5; i++)
             {
                 string destpath = System.Windows.Forms.Application.StartupPath + "\\screen.png";
 
@@ -88,10 +90,11 @@ namespace NCafePost
                 if (File.Exists(destpath))
                     return true;
             }
+            return false;
         }
         public static bool CONTENT_SCREEN(string DeviceID)
         {
-            while (true)
+            for (int i = 0; i < 5; i++)
             {
                 string destpath = System.Windows.Forms.Application.StartupPath + "\\screen.png";
                 if (File.Exists(destpath))
@@ -102,6 +105,7 @@ namespace NCafePost
                 if (File.Exists(destpath))
                     return true;
             }
+            return false;
         }
         public static string TAP(string Serialnum, int X, int Y)
         {

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -40,6 +41,31 @@ namespace NCafePost.Tests
             Assert.Same(shot, await Task.WhenAny(shot, Task.Delay(60000)));
             Assert.True(await shot);
             Assert.True(File.Exists(screen));
+        }
+
+        [Fact]
+        public async Task NoPhoneOrNoAdb_IsReported_WithoutHanging()
+        {
+            Task<bool> shot = Task.Run(() => ADBController.GET_SCREEN("NOPE0001") || ADBController.CONTENT_SCREEN("NOPE0001"));
+            Assert.Same(shot, await Task.WhenAny(shot, Task.Delay(60000)));
+            Assert.False(await shot);
+
+            // adb 가 없는 PATH 에서 다른 폴더로부터 실행한다: cmd 만 남긴다.
+            string path = Environment.GetEnvironmentVariable("PATH");
+            string[] dirs = path.Split(Path.PathSeparator);
+            string bin = Path.Combine(phone, "bin");
+            Directory.CreateDirectory(bin);
+            File.Copy(Path.Combine(dirs.First(d => File.Exists(Path.Combine(d, "adb"))), "cmd"), Path.Combine(bin, "cmd"));
+            Directory.SetCurrentDirectory(phone);
+            Environment.SetEnvironmentVariable("PATH", string.Join(Path.PathSeparator.ToString(), new[] { bin }.Concat(dirs.Where(d => !File.Exists(Path.Combine(d, "adb"))))));
+            try
+            {
+                Assert.False(ADBController.Adb_IsDevice());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+            }
         }
     }
 }
