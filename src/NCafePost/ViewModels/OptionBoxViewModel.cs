@@ -382,11 +382,10 @@ namespace NCafePost.ViewModels
                 Dialog.Filter = "허용파일 (*.txt, *csv)|*.txt;*.csv";
 
                 // Cancelling the dialog leaves the list untouched. On OK, the list is cleared
-                // before reading, so the file's names replace the current ones rather than being
-                // appended.
+                // once the file has been read, so the file's names replace the current ones rather
+                // than being appended, and a file that cannot be read leaves them as they were.
                 if (Dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
-                    NickList.Clear();
                     // In .NET Framework, Encoding.Default is the system's ANSI code page, so files
                     // are decoded with that code page.
                     var encode = Encoding.Default;
@@ -403,6 +402,7 @@ namespace NCafePost.ViewModels
                         if (inData != null) Data.Add(inData);
                     }
                     sr.Close();
+                    NickList.Clear();
 
                     List<string> Distinct = new List<string>();
                     foreach (string item in Data)
