@@ -188,15 +188,18 @@ namespace NCafePost.ViewModels
         private int _VisibleIDX = 0;
 
         /// <summary>
-        /// The value is stored before the switch. For 1 and 3, when Module_Main.IsWorking(1) is
-        /// true, the setter returns with the field already changed but no page change and no
-        /// notification. Values outside 0–6 are only stored and announced.
+        /// For 1 and 3, when Module_Main.IsWorking(1) is true, the setter returns before the value
+        /// is stored, so the shown page and the index stay as they were. Values outside 0–6 are
+        /// only stored and announced.
         /// </summary>
         public int VisibleIDX
         {
             get { return _VisibleIDX; }
             set
             {
+                // Pages 1 and 3 are refused while Module_Main.IsWorking(1) reports true.
+                if ((value == 1 || value == 3) && Module_Main.IsWorking(1))
+                    return;
                 _VisibleIDX = value;
                 switch (_VisibleIDX)
                 {
@@ -224,10 +227,6 @@ namespace NCafePost.ViewModels
                         FromWidth = "1100";
                         break;
                     case 1:
-                        // Pages 1 and 3 are refused while Module_Main.IsWorking(1) reports true.
-                        if (Module_Main.IsWorking(1))
-                            return;
-
                         LoginState = " 로그아웃";
                         MyPageColor = "#3b3d4c";
                         LoginColor = "Trasparent";
@@ -263,8 +262,6 @@ namespace NCafePost.ViewModels
                     // The data page is the only case that sets the highlighted tab gradient,
                     // colour and the "on" icon.
                     case 3:
-                        if (Module_Main.IsWorking(1))
-                            return;
                         MyPageColor = "Trasparent";
                         LoginColor = "Trasparent";
                         LogOutColor = "Trasparent";
@@ -321,7 +318,7 @@ namespace NCafePost.ViewModels
                         break;
 
                 }
-                // Raised only after the switch, and skipped by the early returns above.
+                // Raised only after the switch, and skipped by the early return above.
                 OnPropertyChanged("VisibleIDX");
             }
         }
