@@ -208,11 +208,10 @@ namespace NCafePost.ViewModels
                     return;
                 }
                 this.IsLoadVisible = true;
-                // When a worker is still alive, Login runs on the calling thread instead of
-                // starting a second worker.
+                // When a worker is still alive, that login goes on and no second one is started.
                 if (IsAliveLoadWorker())
                 {
-                    Login();                 
+                    return;
                 }
                 else
                 {
