@@ -24,6 +24,10 @@ namespace NCafePost
 
                 command.SetValue("", "\"" + ssd + "\"" + " " + "\"%1\"");
 
+                command.Close();
+                open.Close();
+                shell.Close();
+                root.Close();
                 Registry.ClassesRoot.Close();
             }
             catch (System.Exception)
@@ -37,12 +41,15 @@ namespace NCafePost
             object objReturn = null;
             try
             {
-                objReturn = Registry.CurrentUser.CreateSubKey(KeyString).GetValue(KeyName);
-                // 만약 DefaultValue가 없으면 생성후 읽기
-                if (objReturn == null)
+                using (RegistryKey key = Registry.CurrentUser.CreateSubKey(KeyString))
                 {
-                    Registry.CurrentUser.CreateSubKey(KeyString).SetValue(KeyName, DefaultValue);
-                    objReturn = DefaultValue;
+                    objReturn = key.GetValue(KeyName);
+                    // 만약 DefaultValue가 없으면 생성후 읽기
+                    if (objReturn == null)
+                    {
+                        key.SetValue(KeyName, DefaultValue);
+                        objReturn = DefaultValue;
+                    }
                 }
                 Registry.CurrentUser.Close();
             }
@@ -59,7 +66,8 @@ namespace NCafePost
         {
             try
             {
-                Registry.CurrentUser.CreateSubKey(KeyString).SetValue(KeyName, KeyValue);
+                using (RegistryKey key = Registry.CurrentUser.CreateSubKey(KeyString))
+                    key.SetValue(KeyName, KeyValue);
                 Registry.CurrentUser.Close();
                 return true;
             }
@@ -74,7 +82,8 @@ namespace NCafePost
             try
             {
 
-                Registry.CurrentUser.OpenSubKey(KeyString, true).DeleteValue(KeyName);
+                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(KeyString, true))
+                    key.DeleteValue(KeyName);
                 Registry.CurrentUser.Close();
                 return true;
             }
