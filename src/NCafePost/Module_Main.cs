@@ -19,11 +19,6 @@ namespace NCafePost
 {
     public class Module_Main
     {
-        /*        
-                *
-                * PartA
-                *
-                */
         #region 공용 변수 영역
 
         // 공용 윈도우간 컨트롤
@@ -154,13 +149,6 @@ namespace NCafePost
 
         #endregion
 
-
-        /*        
-         *
-         * PartB
-         *
-         */
-
         #region 암호화 / 복호화 메서드
 
         //암호화
@@ -273,13 +261,6 @@ namespace NCafePost
 
         #endregion
 
-
-        /*        
-         *
-         * PartC
-         *
-         */
-
         #region 인증 로직 - 중복 로그인 확인, CPU, 보드의 제조시리얼
 
         public static bool GetOverlapStatus()
@@ -299,13 +280,6 @@ namespace NCafePost
             }
         }
         #endregion
-
-
-        /*        
-         *
-         * PartD
-         *
-         */
 
         #region 레지스트리 작성 및 읽기
 
@@ -329,13 +303,6 @@ namespace NCafePost
         }
 
         #endregion
-
-
-        /*        
-         *
-         * PartF
-         *
-         */
 
         #region 팝업 메시지 및 저장 메시지
 
