@@ -9,7 +9,7 @@ namespace NCafePost
     internal static class Module_Registry
     {
         // 키 생성
-        public static void ClassesReadRegKey()
+        public static void ClassesCreateRegKey()
         {
             try
             {
@@ -20,9 +20,9 @@ namespace NCafePost
                 RegistryKey open = Registry.ClassesRoot.CreateSubKey(@"카페자동등록기\shell\open");
                 RegistryKey command = Registry.ClassesRoot.CreateSubKey(@"카페자동등록기\shell\open\command");
 
-                string ssd = System.Reflection.Assembly.GetExecutingAssembly().Location;
+                string exePath = System.Reflection.Assembly.GetExecutingAssembly().Location;
 
-                command.SetValue("", "\"" + ssd + "\"" + " " + "\"%1\"");
+                command.SetValue("", "\"" + exePath + "\"" + " " + "\"%1\"");
 
                 command.Close();
                 open.Close();

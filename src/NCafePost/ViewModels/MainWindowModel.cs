@@ -74,7 +74,7 @@ namespace NCafePost.ViewModels
             ConstNICK.Load();
 
             Module_Main.ReadEnvironmentInfo();
-            Module_Registry.ClassesReadRegKey();
+            Module_Registry.ClassesCreateRegKey();
             // The order of the Add calls fixes the indices used by VisibleIDX: 0 login, 1 account,
             // 2 loading, 3 data, 4 sign-up, 5 recovery, 6 notice.
             this.PageViewModels.Add(LoginViewModel = new LoginViewModel(this));
