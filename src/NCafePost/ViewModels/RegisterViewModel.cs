@@ -594,13 +594,13 @@ namespace NCafePost.ViewModels
         {
             bool retValue = true;
 
-            System.Text.RegularExpressions.Regex rex_value = new System.Text.RegularExpressions.Regex("[a-zA-Z]");
-            bool isContain_value = rex_value.IsMatch(letter);
+            System.Text.RegularExpressions.Regex rex_english = new System.Text.RegularExpressions.Regex("[a-zA-Z]");
+            bool isContain_english = rex_english.IsMatch(letter);
 
-            System.Text.RegularExpressions.Regex rex_value1 = new System.Text.RegularExpressions.Regex("[0-9]");
-            bool isContain_value1 = rex_value1.IsMatch(letter);
+            System.Text.RegularExpressions.Regex rex_number = new System.Text.RegularExpressions.Regex("[0-9]");
+            bool isContain_number = rex_number.IsMatch(letter);
 
-            if (isContain_value == false && isContain_value1 == false)
+            if (isContain_english == false && isContain_number == false)
             {
                 retValue = false;
             }
