@@ -96,7 +96,7 @@ namespace NCafePost.ViewModels
 
         #region 명령
         private ICommand _UserLoginCommand;
-        private ICommand _UserSingCommand;
+        private ICommand _UserSignCommand;
         private ICommand _FindAccountCommand;
 
         /// <summary> 사용자 로그인 버튼 명령 </summary>
@@ -113,16 +113,16 @@ namespace NCafePost.ViewModels
         }
 
         /// <summary> 회원가입 버튼 명령  </summary>
-        public ICommand UserSingCommand
+        public ICommand UserSignCommand
         {
             get
             {
-                if (_UserSingCommand == null)
+                if (_UserSignCommand == null)
                 {
                     // Index 4 is the sign-up page, fifth in the main model's page list.
-                    _UserSingCommand = new RelayCommand(param => _mainWindowModel.VisibleIDX = 4);
+                    _UserSignCommand = new RelayCommand(param => _mainWindowModel.VisibleIDX = 4);
                 }
-                return _UserSingCommand;
+                return _UserSignCommand;
             }
 
         }

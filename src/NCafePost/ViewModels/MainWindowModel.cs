@@ -145,7 +145,7 @@ namespace NCafePost.ViewModels
         public string LoginVisible { get => _LoginVisible; set { _LoginVisible = value; RaisePropertyChanged("LoginVisible"); } }
 
         /// <summary>
-        /// WindowResotre sets this to "Max" or "Normal"; the constructor starts it at "Normal".
+        /// WindowRestore sets this to "Max" or "Normal"; the constructor starts it at "Normal".
         /// </summary>
         private string _WinState = string.Empty;
 
@@ -324,7 +324,7 @@ namespace NCafePost.ViewModels
         }
 
         /// <summary>
-        /// "6" while maximized and "0" otherwise, set by WindowResotre and ChangeSize.
+        /// "6" while maximized and "0" otherwise, set by WindowRestore and ChangeSize.
         /// </summary>
         private string _margin = "0";
 
@@ -400,7 +400,7 @@ namespace NCafePost.ViewModels
             {
                 if (_WindowRestoreCommand == null)
                 {
-                    _WindowRestoreCommand = new RelayCommand(param => this.WindowResotre());
+                    _WindowRestoreCommand = new RelayCommand(param => this.WindowRestore());
                 }
                 return _WindowRestoreCommand;
             }
@@ -562,7 +562,7 @@ namespace NCafePost.ViewModels
         /// Any state other than Normal, minimized included, goes to the second branch and becomes
         /// Normal.
         /// </summary>
-        public void WindowResotre()
+        public void WindowRestore()
         {
             if (Module_Main._MainWindow.WindowState == WindowState.Normal)
             {

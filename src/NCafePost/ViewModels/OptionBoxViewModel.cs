@@ -165,17 +165,17 @@ namespace NCafePost.ViewModels
         }
 
         /// <summary>
-        /// Holds a visibility name as text, starting at "Hidden". NickVIew sets it to "Visible" and
+        /// Holds a visibility name as text, starting at "Hidden". NickView sets it to "Visible" and
         /// NickNameOk sets it back, so anything bound to it is shown only between those two calls.
         /// </summary>
-        private string _NickVidibie = "Hidden";
-        public string NickVidibie
+        private string _NickVisible = "Hidden";
+        public string NickVisible
         {
-            get { return _NickVidibie; }
+            get { return _NickVisible; }
             set
             {
-                _NickVidibie = value;
-                RaisePropertyChanged("NickVidibie");
+                _NickVisible = value;
+                RaisePropertyChanged("NickVisible");
             }
         }
 
@@ -209,14 +209,14 @@ namespace NCafePost.ViewModels
         /// Points at the nickname most recently added, by NikNameAdd or by the import. NikDel does
         /// not touch it, so it can still refer to an item that has been removed.
         /// </summary>
-        NickInfo _NickSstore;
-        public NickInfo NickSstore
+        NickInfo _NickStore;
+        public NickInfo NickStore
         {
-            get { return _NickSstore; }
+            get { return _NickStore; }
             set
             {
-                _NickSstore = value;
-                RaisePropertyChanged("NickSstore");
+                _NickStore = value;
+                RaisePropertyChanged("NickStore");
             }
         }
 
@@ -248,12 +248,12 @@ namespace NCafePost.ViewModels
                 return _NickNameOkCommand ?? (_NickNameOkCommand = new RelayCommand(param => this.NickNameOk()));
             }
         }
-        private ICommand _NickVIewCommand;
-        public ICommand NickVIewCommand
+        private ICommand _NickViewCommand;
+        public ICommand NickViewCommand
         {
             get
             {
-                return _NickVIewCommand ?? (_NickVIewCommand = new RelayCommand(param => this.NickVIew()));
+                return _NickViewCommand ?? (_NickViewCommand = new RelayCommand(param => this.NickView()));
             }
         }
 
@@ -317,17 +317,17 @@ namespace NCafePost.ViewModels
             item.NikName = NikName;
             NickList.Add(item);
             // The new entry becomes the current item, and the input is cleared for the next name.
-            NickSstore = item;
+            NickStore = item;
             NikName = string.Empty;
         }
 
-        public void NickVIew()
+        public void NickView()
         {
-            NickVidibie = "Visible";
+            NickVisible = "Visible";
         }
         public void NickNameOk()
         {
-            NickVidibie = "Hidden";
+            NickVisible = "Hidden";
             // The stored list is emptied and rebuilt from NickList in display order before
             // ConstNICK.Save is called. Save therefore sees exactly the current UI list, including
             // any deletions.
@@ -436,7 +436,7 @@ namespace NCafePost.ViewModels
                                     NickList.Add(i);
                                     // When the loop ends, this holds the last name accepted from
                                     // the file.
-                                    NickSstore = i;
+                                    NickStore = i;
                                 }
                             }
                         }
